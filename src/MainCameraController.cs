@@ -1,0 +1,57 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+[Serializable]
+public class MainCameraController : MonoBehaviour
+{
+	public bool isNeedMusicFade;
+
+	public MainCameraController()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (this.isNeedMusicFade)
+		{
+			StartCoroutine(this.controlMainMusic());
+			this.isNeedMusicFade = false;
+		}
+	}
+
+	/// <summary>
+	/// Fades the camera music out over 2 s, waits 16 s, then fades it back to the starting volume.
+	/// </summary>
+	public virtual IEnumerator controlMainMusic()
+	{
+		int fadeDuration = 2;
+		float startTime = Time.time;
+		float endTime = startTime + (float)fadeDuration;
+		float startVolume = this.audio.volume;
+		while (this.audio.volume > 0)
+		{
+			// With startVolume 0.8, after 1 s the volume is 0.8 - 0.4 = 0.4; it reaches zero at 2
+			// s.
+			float elapsedTime = (Time.time - startTime) / (float)fadeDuration * startVolume;
+			this.audio.volume = startVolume - elapsedTime;
+			yield return null;
+		}
+		yield return new WaitForSeconds((float)16);
+		startTime = Time.time;
+		endTime = startTime + (float)fadeDuration;
+		// Loops until the volume climbs back to startVolume; a startVolume of 0 ends this at once.
+		while (this.audio.volume < startVolume)
+		{
+			float elapsedTime2 = (Time.time - startTime) / (float)fadeDuration * startVolume;
+			print(elapsedTime2);
+			this.audio.volume = elapsedTime2;
+			yield return null;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

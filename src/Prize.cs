@@ -1,0 +1,139 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+/// <summary>
+/// Collectible prize: on pickup it plays effects, applies its reward by type, then removes itself.
+/// </summary>
+[Serializable]
+public class Prize : MonoBehaviour
+{
+	private GameObject explosionParticle;
+
+	private float removeDelayTime;
+
+	private float stopParticleDelayTime;
+
+	private AudioClip enemyDance;
+
+	public PRIZE_TYPE prizeType;
+
+	public Prize()
+	{
+		// -1 marks a timer as not armed.
+		this.removeDelayTime = -1;
+		this.stopParticleDelayTime = -1;
+		this.prizeType = PRIZE_TYPE.PT_NONE;
+	}
+
+	public virtual void Awake()
+	{
+		this.enemyDance = (AudioClip)Resources.Load("Audio/Enemy/enemyDance");
+		Transform transform = ((Component)this).transform.Find("Fireworks");
+		if ((bool)transform)
+		{
+			this.explosionParticle = ((Component)transform).gameObject;
+		}
+	}
+
+	public virtual void Update()
+	{
+		// Fires once Time.time passes the stored time, then disarms.
+		if (this.removeDelayTime != -1 && !(this.removeDelayTime >= Time.time))
+		{
+			this.removeDelayTime = -1;
+			this.destroyBlock();
+		}
+		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time))
+		{
+			this.stopParticleDelayTime = -1;
+			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
+			particleEmitter.emit = false;
+		}
+	}
+
+	public virtual void destroyBlock()
+	{
+		UnityEngine.Object.Destroy(((Component)this).gameObject);
+	}
+
+	public virtual void performParize()
+	{
+		AudioClip clip = (AudioClip)Resources.Load("Audio/prizePickUp");
+		AudioSource.PlayClipAtPoint(clip, this.transform.position);
+		BoxCollider boxCollider = (BoxCollider)((Component)this).gameObject.GetComponent(typeof(BoxCollider));
+		// Shrinking the collider to zero stops the prize from being picked up again while it
+		// finishes.
+		boxCollider.size = new Vector3((float)0, (float)0, (float)0);
+		StartCoroutine(this.performParize_Coroutine());
+	}
+
+	public virtual IEnumerator performParize_Coroutine()
+	{
+		yield return new WaitForSeconds(0.1f);
+		// This is an absolute time already passed, so emission stops on the next frame after it
+		// starts, giving a short burst.
+		this.stopParticleDelayTime = 0.1f;
+		if ((bool)this.explosionParticle)
+		{
+			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
+			particleEmitter.emit = true;
+			Transform transform = ((Component)this).transform.Find("prize");
+			((Renderer)((Component)transform).gameObject.renderer).enabled = false;
+			Transform transform2 = ((Component)this).transform.Find("prizeStars");
+			((Renderer)((Component)transform2).gameObject.renderer).enabled = false;
+			Transform transform3 = ((Component)this).transform.Find("Soap Bubbles");
+			// The prize object is destroyed 2 s after the fireworks start; without the fireworks
+			// child it stays.
+			this.removeDelayTime = Time.time + 2;
+		}
+		if (this.prizeType == PRIZE_TYPE.PT_MUSIC)
+		{
+			Settings.prizesCount++;
+			// Only the first music prize starts the fade and dance; later ones only add to the
+			// count.
+			if (!Settings.isMusicPlay)
+			{
+				Settings.isMusicPlay = true;
+				GameObject gameObject = GameObject.Find("Main Camera");
+				MainCameraController mainCameraController = (MainCameraController)gameObject.GetComponent(typeof(MainCameraController));
+				mainCameraController.isNeedMusicFade = true;
+				AudioSource.PlayClipAtPoint(this.enemyDance, this.transform.position);
+				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(Enemy.enemyArr);
+				while (enumerator.MoveNext())
+				{
+					object obj = enumerator.Current;
+					if (!(obj is Enemy))
+					{
+						obj = RuntimeServices.Coerce(obj, typeof(Enemy));
+					}
+					Enemy tmpValue = (Enemy)obj;
+					tmpValue.danceAnim();
+					UnityRuntimeServices.Update(enumerator, tmpValue);
+				}
+			}
+		}
+		if (this.prizeType == PRIZE_TYPE.PT_FIREBALL)
+		{
+			Settings.fireBulletCount++;
+			Bullet.updateBulletCountGUI();
+		}
+		if (this.prizeType == PRIZE_TYPE.PT_ADDBALLS)
+		{
+			// Each ammunition prize gives five normal bullets; the other types give one.
+			Settings.bulletCount += 5;
+			Bullet.updateBulletCountGUI();
+		}
+		if (this.prizeType == PRIZE_TYPE.PT_3BALL)
+		{
+			Settings.tripleBulletCount++;
+			Bullet.updateBulletCountGUI();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

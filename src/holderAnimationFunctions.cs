@@ -1,0 +1,22 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+[Serializable]
+public class holderAnimationFunctions : MonoBehaviour
+{
+	/// <summary>
+	/// Called from an animation event at each page boundary to freeze the slide there.
+	/// </summary>
+	public virtual void stopAnimation()
+	{
+		this.animation["levelSelect_Slide"].speed = (float)0;
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class test : MonoBehaviour {
+	// Use this for initialization
+	public virtual IEnumerator Start () {
+		yield return new WaitForSeconds(0.1f);
+		
+        SuperSprite packedSprite = (SuperSprite)GetComponent(typeof(SuperSprite));
+        // Starts "move" and pauses it at once, freezing the sprite.
+        packedSprite.DoAnim("move");
+        packedSprite.PauseAnim();
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		
+	}
+}
