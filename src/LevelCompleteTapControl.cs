@@ -18,7 +18,7 @@ public class LevelCompleteTapControl : MonoBehaviour {
 		//This is called after the app store confirms you have made a purchase
     public void  OnPurchasedNotifiction (string prodID) {
     		Debug.Log("LevelSelectTapControl; OnPurchasedNotifiction; prodID: " + prodID);  
-						PlayerPrefs.SetInt(prodID, 1);
+						PlayerPrefs.SetInt(prodID.ToLower(), 1);
     }
 		
     // Called before anything else is called.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
@@ -59,13 +58,13 @@ public class LevelSelectTapControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Marks the purchased product as owned under its own id; Update reads that flag on the next
+	/// Marks the purchased product as owned under its lower-cased id; Update reads that flag on the next
 	/// frame.
 	/// </summary>
 	public virtual void OnPurchasedNotifiction(string prodID)
 	{
 		Debug.Log(RuntimeServices.op_Addition("LevelSelectTapControl; OnPurchasedNotifiction; prodID: ", prodID));
-		PlayerPrefs.SetInt(prodID, 1);
+		PlayerPrefs.SetInt(prodID.ToLower(), 1);
 	}
 
 	public virtual void Update()

@@ -31,11 +31,12 @@ public class Save : MonoBehaviour {
         return retSting;
     }
     public static void LoadGame() {
+        Settings.levelsPass = PlayerPrefs.GetInt("level");
         // Clamps progress to at least one level so level 1 is always open.
         if(Settings.levelsPass < 1) Settings.levelsPass = 1;
     }
     public static void SaveGame() {
-        // Stored under "level"; LoadGame never reads this key back.
+        // Stored under "level"; LoadGame reads this key back.
         PlayerPrefs.SetInt("level", Settings.levelsPass);
     }
 
