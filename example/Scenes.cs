@@ -114,7 +114,7 @@ public static class Scenes
 		GameObject cloud = Prefab("Cloud", typeof(clouds));
 		((Block)Solid("Block", "woodBox", new Vector3(-20, 2, 0), typeof(Block), typeof(keeponSameLayer)).GetComponent(typeof(Block))).explosionObject = explosion;
 		((BlockBomb)Solid("BlockBomb", "toxicBox", new Vector3(20, 0, 0), typeof(BlockBomb)).GetComponent(typeof(BlockBomb))).explosionObject = explosion;
-		GameObject target = Make("TeleportTarget", new Vector3(-30, 4, 20), null);
+		GameObject target = Make("TeleportTarget", new Vector3(-10, 4, 3), null);
 		((BlockTeleport)Solid("Teleport", "block_teleport", new Vector3(0, 4, 5), typeof(BlockTeleport)).GetComponent(typeof(BlockTeleport))).teleportToObject = target.transform;
 		Solid("Wall", "wall", new Vector3(0, 4, 28), typeof(Wall));
 		Solid("Spikes", "block_bulletExplode", new Vector3(30, 4, -10));

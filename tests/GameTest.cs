@@ -78,7 +78,12 @@ public abstract class GameTest
 	// The level's HUD, by the example's layout.
 	protected const float FireX = 435, FireBallX = 355, TripleX = 275, ButtonY = 45;
 
-	protected static void Fire() { Tap(FireX, ButtonY); }
+	/// <summary>A tap on the fire button, and a frame of flight.</summary>
+	protected static void Fire()
+	{
+		Tap(FireX, ButtonY);
+		Frames(1);
+	}
 
 	/// <summary>The newest ball meets the object, as the physics engine would report it.</summary>
 	protected static void Hit(string name)
@@ -92,7 +97,6 @@ public abstract class GameTest
 		foreach (string enemy in new[] { "Enemy1", "Enemy2" })
 		{
 			Fire();
-			Frames(1);
 			Hit(enemy);
 		}
 	}

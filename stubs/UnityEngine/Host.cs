@@ -84,8 +84,7 @@ namespace UnityEngine
 		/// <summary>Starts over with no objects at time 0; registered scenes stay.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
-			objects.Clear();
+			foreach (GameObject g in objects.ToArray()) DestroyNow(g);
 			destroyQueue.Clear();
 			loadQueue.Clear();
 			routines.Clear();
