@@ -75,7 +75,7 @@ public static class Scenes
 	}
 
 	/// <summary>Level1..Level3. The field is 80 by 60 units around the origin, the hero's cannon
-	/// at (0, 4, -20), the enemies at (-10, 4, 15) and (10, 4, 15). HUD buttons (pixels): fire
+	/// at (0, 0, -20), the enemies at (-10, 4, 15) and (10, 4, 15). HUD buttons (pixels): fire
 	/// 400..470 x 10..80, fireball 320..390, triple 240..310, menu 420..470 x 260..310, restart
 	/// 360..410 x 260..310; pause menu: continue and restart 180..300 x 150..190, main menu
 	/// 180..300 x 90..130.</summary>
@@ -90,7 +90,7 @@ public static class Scenes
 		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
 		camera.audio.volume = 0.8f;
 
-		GameObject hero = Make("Hero_Animation", new Vector3(0, 4, -20), null, typeof(heroAnimation), typeof(StartSmoke));
+		GameObject hero = Make("Hero_Animation", new Vector3(0, 0, -20), null, typeof(heroAnimation), typeof(StartSmoke));
 		Sprites(hero, 0, "dance", "move", "dance", "danceStart");
 		((heroAnimation)hero.GetComponent(typeof(heroAnimation))).cursorObj = cursor.transform;
 		((StartSmoke)hero.GetComponent(typeof(StartSmoke))).tarSmoke = (ParticleEmitter)Make("smoke", hero.transform.position, hero.transform, typeof(ParticleEmitter)).GetComponent(typeof(ParticleEmitter));
@@ -107,11 +107,11 @@ public static class Scenes
 			Sprites(look, 5, "idle sleep_idle die", "head", "tongue", "die", "sleep_start", "sleep_end", "idle", "sleep_forward", "sleep_idle", "sleep_back", "dance_1leg", "dance_left", "dance_right", "dance_center");
 		}
 
-		GameObject explosion = Prefab("Explosion", typeof(ParticleEmitter), typeof(TimedObjectDestructor));
-		GameObject fireExplosion = Prefab("FireExplosion", typeof(ParticleEmitter), typeof(TimedObjectDestructor));
+		GameObject explosion = Make("Explosion", Vector3.zero, null, typeof(ParticleEmitter), typeof(TimedObjectDestructor));
+		GameObject fireExplosion = Make("FireExplosion", Vector3.zero, null, typeof(ParticleEmitter), typeof(TimedObjectDestructor));
 		((TimedObjectDestructor)fireExplosion.GetComponent(typeof(TimedObjectDestructor))).detachChildren = true;
 		Make("Sparks", Vector3.zero, fireExplosion.transform, typeof(ParticleEmitter));
-		GameObject cloud = Prefab("Cloud", typeof(clouds));
+		GameObject cloud = Make("Cloud", Vector3.zero, null, typeof(clouds));
 		((Block)Solid("Block", "woodBox", new Vector3(-20, 2, 0), typeof(Block), typeof(keeponSameLayer)).GetComponent(typeof(Block))).explosionObject = explosion;
 		((BlockBomb)Solid("BlockBomb", "toxicBox", new Vector3(20, 0, 0), typeof(BlockBomb)).GetComponent(typeof(BlockBomb))).explosionObject = explosion;
 		GameObject target = Make("TeleportTarget", new Vector3(-10, 4, 3), null);
@@ -144,14 +144,17 @@ public static class Scenes
 		tap.cameraObject = camera;
 		tap.bulletObject = Ball("Bullet", BULLET_TYPE.BT_TYPICAL, explosion, fireExplosion, cloud);
 		tap.fireBulletObject = Ball("FireBullet", BULLET_TYPE.BT_FIREBALL, explosion, fireExplosion, cloud);
+		// Whole now: kept out of the scene until instantiated.
+		foreach (GameObject prefab in new[] { explosion, fireExplosion, cloud, tap.bulletObject, tap.fireBulletObject }) Host.MakePrefab(prefab);
 		tap.fireButton = Gui("GUI_Fire", 400, 10, 70, 70, true);
 		Gui("GUI_FireBallButton", 320, 10, 70, 70, true);
 		Gui("GUI_Fire3Bullet", 240, 10, 70, 70, true);
 		Gui("GUI_Menu", 420, 260, 50, 50, true);
 		Gui("GUI_RestartBtn", 360, 260, 50, 50, true);
 		string[] texts = { "GUI_TextBuletCount", "GUI_TextFireBuletCount", "GUI_TextTripleBuletCount", "GUI_TextSelfExplodeTime", "GUI_TextBumpBuletCount", "GUI_Text_LevelCount" };
+		Font retinaFont = new Font { name = "retina" };
 		for (int i = 0; i < texts.Length; i++)
-			Text(texts[i], "", 0.05f + i * 0.12f, 0.95f, null, typeof(GUI_Size));
+			((GUI_Size)Text(texts[i], "", 0.05f + i * 0.12f, 0.95f, null, typeof(GUI_Size)).GetComponent(typeof(GUI_Size))).ratinaFont = retinaFont;
 		Gui("helpScreen", 0, 0, 480, 320, true).gameObject.AddComponent(typeof(HelpScreenControl));
 
 		((PauseMenu)Make("PauseMenu", Vector3.zero, null, typeof(PauseMenu)).GetComponent(typeof(PauseMenu))).loadingGUI = Loading();
@@ -172,10 +175,6 @@ public static class Scenes
 		return g;
 	}
 
-	static GameObject Prefab(string name, params Type[] components) { return Make(name, Vector3.zero, null, components); }
-
-	/// <summary>A prefab is kept out of the scene once it is whole (Host.MakePrefab at the end of
-	/// the builder's use of it).</summary>
 	static GameObject Ball(string name, BULLET_TYPE type, GameObject explosion, GameObject fireExplosion, GameObject cloud)
 	{
 		GameObject ball = Make(name, Vector3.zero, null, typeof(Rigidbody), typeof(SphereCollider), typeof(Bullet));
@@ -192,10 +191,7 @@ public static class Scenes
 			Make("OuterCore", Vector3.zero, flame.transform, typeof(ParticleEmitter));
 			Make("Smoke", Vector3.zero, flame.transform, typeof(ParticleEmitter));
 		}
-		Host.MakePrefab(explosion);
-		Host.MakePrefab(fireExplosion);
-		Host.MakePrefab(cloud);
-		return Host.MakePrefab(ball);
+		return ball;
 	}
 
 	static GameObject Solid(string name, string tag, Vector3 position, params Type[] components)
@@ -246,9 +242,10 @@ public static class Scenes
 		return texture;
 	}
 
-	static void Text(string name, string text, float x, float y, Transform parent, Type script)
+	static GameObject Text(string name, string text, float x, float y, Transform parent, Type script)
 	{
 		GameObject g = Make(name, new Vector3(x, y, 0), parent, typeof(GUIText), script);
 		g.guiText.text = text;
+		return g;
 	}
 }

@@ -139,13 +139,13 @@ public class LevelTests : GameTest
 		Wait(3);
 		Vector3 view = CameraRig;
 		Fire();
+		Hit("Teleport");
+		Assert.Equal(new Vector3(-10, 4, 6 + 40 / 30f), Bullet.lastBulletObject.transform.position, new VectorNear());
+		Assert.Equal("tongue", Look("Enemy1").GetCurAnim().name);
+		Assert.Equal("5", Text("GUI_TextBumpBuletCount"));
 		Hit("Wall");
 		Assert.Equal("4", Text("GUI_TextBumpBuletCount"));
 		Assert.Equal("5", Text("GUI_TextSelfExplodeTime"));
-		Hit("Teleport");
-		Assert.Equal(new Vector3(-10, 4, 6 + 40 / 30f), Bullet.lastBulletObject.transform.position, new VectorNear());
-		Assert.Equal("4", Text("GUI_TextBumpBuletCount"));
-		Assert.Equal("tongue", Look("Enemy1").GetCurAnim().name);
 		Assert.True(Count("Cloud(Clone)") > 0);
 		Wait(1);
 		Assert.True(CameraRig.x < -5, "the camera follows the ball");
@@ -183,7 +183,7 @@ public class LevelTests : GameTest
 		GameObject fireball = Bullet.lastBulletObject;
 		Hit("Block");
 		Assert.Null(Find("Block"));
-		Assert.Equal(40, fireball.rigidbody.velocity.magnitude, 1);
+		Assert.Equal(40, fireball.rigidbody.velocity.z, 1);
 		Hit("Spikes");
 		Assert.False(Bullet.isBulletFired());
 		Assert.Equal(Vector3.zero, fireball.rigidbody.velocity);
@@ -191,6 +191,8 @@ public class LevelTests : GameTest
 		Assert.False(fireball.transform.Find("BulletFire").gameObject.active);
 		Wait(9);
 		Assert.True(fireball);
+		Assert.Equal(0, Count("FireExplosion(Clone)"));
+		Assert.Equal(2, Count("Sparks"));
 		Wait(2);
 		Assert.False(fireball);
 	}
@@ -324,6 +326,8 @@ public class LevelTests : GameTest
 		Assert.Contains("ShowAds 2", NativePlugins.calls);
 		Assert.True(Get<GUITexture>("GUI_PauseMenu_Continue").enabled);
 		Assert.True(Get<GUITexture>("GUI_PauseMenu_textPause").enabled);
+		Frames(1);
+		Assert.True((bool)typeof(SpriteAnimationControl).GetField("animationPaused", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<SpriteAnimationControl>("grass")));
 		Tap(240, 170);
 		Assert.False(PauseMenu.isGamePaused);
 		Assert.Equal(1, Time.timeScale);
@@ -377,6 +381,7 @@ public class LevelTests : GameTest
 		Assert.True(body.curFrame < 20, "body frame " + body.curFrame);
 		Assert.True(hand.curFrame < 18, "hand frame " + hand.curFrame);
 		Quaternion turn = Find("Hero_Hand").transform.rotation;
+		Assert.True(turn.y > 0.2f, "the hand turns right");
 		Assert.Equal(0, turn.x);
 		Assert.Equal(0, turn.z);
 		SuperSprite decoration = Get<SuperSprite>("decoration");
@@ -392,7 +397,7 @@ public class LevelTests : GameTest
 		Wait(1);
 		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
 		Assert.Equal(new Rect(800, 20, 140, 140), Get<GUITexture>("GUI_Fire").pixelInset);
-		Assert.Same(Get<GUI_Size>("GUI_TextBuletCount").ratinaFont, Find("GUI_TextBuletCount").guiText.font);
+		Assert.Equal("retina", Find("GUI_TextBuletCount").guiText.font.name);
 		Host.SetScreen(480, 320, 163);
 		Load("levelSelect");
 		Frames(1);

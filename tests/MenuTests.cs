@@ -69,6 +69,8 @@ public class MenuTests : GameTest
 		Assert.Equal(1, slide.speed);
 		Assert.Equal(0.01f + 1 / 30f, slide.time, 3);
 		Assert.True(Get<Renderer>("leftButton").enabled);
+		Find("allHolders").SendMessage("stopAnimation", null);
+		Assert.Equal(0, slide.speed);
 		Tap(30, 175);
 		Assert.Equal(-1, slide.speed);
 		Assert.Equal(0.49f - 1 / 30f, slide.time, 3);

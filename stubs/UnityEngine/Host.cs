@@ -73,10 +73,13 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		/// <summary>What the physics engine does when two colliders touch: OnCollisionEnter to both.</summary>
+		/// <summary>What the physics engine does when two colliders touch: the bodies bounce straight
+		/// back, then OnCollisionEnter goes to both.</summary>
 		public static void Collide(GameObject a, GameObject b)
 		{
 			if (Physics.ignored.Contains((a.collider, b.collider))) return;
+			foreach (Rigidbody body in new[] { a.rigidbody, b.rigidbody })
+				if (body) body.velocity = -body.velocity;
 			a.SendMessage("OnCollisionEnter", new Collision { gameObject = b });
 			b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
 		}
