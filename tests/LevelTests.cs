@@ -115,7 +115,7 @@ public class LevelTests : GameTest
 		Fire();
 		Fire();
 		Assert.Equal(4, Settings.bulletCount);
-		Assert.Single(Host.SceneObjects().Where(g => g.tag == "bullet"));
+		Assert.Single(Host.SceneObjects(), g => g.tag == "bullet");
 		Hit("Spikes");
 		Settings.bulletCount = 0;
 		Fire();

@@ -106,7 +106,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			Time.Advance(deltaTime);
-			List<MonoBehaviour> behaviours = SceneComponents<MonoBehaviour>().ToList();
+			List<MonoBehaviour> behaviours = SceneComponents<MonoBehaviour>();
 			foreach (MonoBehaviour b in behaviours)
 				if (!b.started && Runs(b))
 				{
@@ -115,7 +115,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour b in behaviours)
 				if (b.started && Runs(b)) Call(b, "Update", null);
-			foreach (Component c in SceneComponents<Component>().ToList()) c.Tick();
+			foreach (Component c in SceneComponents<Component>()) c.Tick();
 			foreach (Routine r in routines.ToArray())
 				if (r.owner.destroyed) routines.Remove(r);
 				else if (Time.frameCount >= r.resumeFrame && Time.time >= r.resumeTime) Resume(r);
@@ -126,7 +126,7 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.active; }
 
-		internal static IEnumerable<T> SceneComponents<T>() where T : Component
+		internal static List<T> SceneComponents<T>() where T : Component
 		{
 			return SceneObjects().SelectMany(g => g.components.OfType<T>()).ToList();
 		}
@@ -157,15 +157,7 @@ namespace UnityEngine
 				methods[key] = method;
 			}
 			if (method == null) return null;
-			try
-			{
-				return method.Invoke(target, method.GetParameters().Length == 1 ? new[] { value } : null);
-			}
-			catch (TargetInvocationException e)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
-			}
+			return method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 1 ? new[] { value } : null, null);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)

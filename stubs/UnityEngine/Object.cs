@@ -188,7 +188,7 @@ namespace UnityEngine
 		{
 			Component copy = (Component)Activator.CreateInstance(GetType());
 			foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-				if (!field.IsNotSerialized) field.SetValue(copy, field.GetValue(this));
+				if (!field.IsDefined(typeof(NonSerializedAttribute), false)) field.SetValue(copy, field.GetValue(this));
 			return copy;
 		}
 	}
