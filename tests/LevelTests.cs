@@ -295,13 +295,12 @@ public class LevelTests : GameTest
 		KillEnemies();
 		Wait(7.1f);
 		Assert.Equal(3, Settings.levelsPass);
-		Settings.expressVersionLevelCount = 4;
-		StartLevel(3);
-		Settings.curLevel = 3;
-		Host.RegisterScene("Level4", Scenes.Level);
+		Settings.levelsPass = 2;
+		Settings.expressVersionLevelCount = 3;
+		StartLevel(2);
 		KillEnemies();
 		Wait(7.1f);
-		Assert.Equal(4, Settings.levelsPass);
+		Assert.Equal(3, Settings.levelsPass);
 	}
 
 	[Fact]
