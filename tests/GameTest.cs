@@ -61,6 +61,13 @@ public abstract class GameTest
 		return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase, deltaPosition = new Vector2(dx, 0) };
 	}
 
+	/// <summary>A finger touches and stays still for the given time.</summary>
+	protected static void Hold(float x, float y, float seconds)
+	{
+		Frames(1, Finger(x, y, TouchPhase.Began));
+		Wait(seconds, Finger(x, y, TouchPhase.Stationary));
+	}
+
 	protected static void Tap(float x, float y)
 	{
 		Frames(1, Finger(x, y, TouchPhase.Began));

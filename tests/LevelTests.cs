@@ -27,20 +27,17 @@ public class LevelTests : GameTest
 	{
 		StartLevel();
 		Wait(3);
-		Frames(1, Finger(300, 200, TouchPhase.Began));
-		Wait(0.5f, Finger(300, 200, TouchPhase.Stationary));
+		Hold(300, 200, 0.5f);
 		Ray ray = Camera.main.ScreenPointToRay(new Vector3(300 - 30, 200 + 30));
 		Assert.Equal(4, Cursor.y);
 		Assert.Equal(ray.origin.x, Cursor.x, 1);
 		Assert.Equal(ray.origin.z, Cursor.z, 1);
 		Frames(1, Finger(300, 200, TouchPhase.Ended));
-		Frames(1, Finger(10, 160, TouchPhase.Began));
-		Wait(1, Finger(10, 160, TouchPhase.Stationary));
+		Hold(10, 160, 1);
 		Assert.True(CameraRig.x < -1, "the camera pans left");
 		Frames(1, Finger(10, 160, TouchPhase.Ended));
 		Vector3 before = Cursor;
-		Frames(1, Finger(FireX, ButtonY, TouchPhase.Began));
-		Wait(0.5f, Finger(FireX, ButtonY, TouchPhase.Stationary));
+		Hold(FireX, ButtonY, 0.5f);
 		Assert.Equal(before, Cursor);
 	}
 
@@ -78,8 +75,7 @@ public class LevelTests : GameTest
 	{
 		StartLevel();
 		Wait(3);
-		Frames(1, Finger(470, 310, TouchPhase.Began));
-		Wait(10, Finger(470, 310, TouchPhase.Stationary));
+		Hold(470, 310, 10);
 		// The field is 80 by 60 around the origin, the view 20 * 1.5 by 20 from the centre.
 		Assert.Equal(10, CameraRig.x, 0);
 		Assert.Equal(10, CameraRig.z, 0);
@@ -375,8 +371,7 @@ public class LevelTests : GameTest
 		PackedSprite body = Get<PackedSprite>("Hero_Animation"), hand = Get<PackedSprite>("Hero_Hand");
 		Assert.Equal(24, body.curFrame);
 		Assert.Equal(23, hand.curFrame);
-		Frames(1, Finger(470, 200, TouchPhase.Began));
-		Wait(3, Finger(470, 200, TouchPhase.Stationary));
+		Hold(470, 200, 3);
 		Assert.True(body.curFrame < 20, "body frame " + body.curFrame);
 		Assert.True(hand.curFrame < 18, "hand frame " + hand.curFrame);
 		Quaternion turn = Find("Hero_Hand").transform.rotation;
