@@ -48,6 +48,7 @@ public static class Program
 				Frame(TouchPhase.Began);
 				Frame(TouchPhase.Ended);
 				fingers = new Vector2[0];
+				Frame(TouchPhase.Ended); // a lifted finger is gone on the next frame
 				break;
 			case "down":
 				fingers = points;
@@ -61,6 +62,7 @@ public static class Program
 			case "up":
 				Frame(TouchPhase.Ended);
 				fingers = new Vector2[0];
+				Frame(TouchPhase.Ended); // a lifted finger is gone on the next frame
 				break;
 			case "wait":
 				for (int i = 0; i < Math.Round(numbers[0] / FrameTime); i++) Frame(TouchPhase.Stationary);

@@ -11,7 +11,7 @@ public static class Scenes
 		Host.RegisterScene("splash", Splash);
 		Host.RegisterScene("mainMenu", MainMenu);
 		Host.RegisterScene("levelSelect", LevelSelect);
-		for (int level = 1; level <= 3; level++) Host.RegisterScene("Level" + level, Level);
+		for (int level = 1; level <= 12; level++) Host.RegisterScene("Level" + level, Level);
 		Host.RegisterScene("LevelComplete", LevelComplete);
 	}
 
@@ -74,7 +74,7 @@ public static class Scenes
 		Button("buttonContinue", "levelComplete_Continue", 400, 60, 100, 40, null);
 	}
 
-	/// <summary>Level1..Level3. The field is 80 by 60 units around the origin, the hero's cannon
+	/// <summary>Level1..Level12. The field is 80 by 60 units around the origin, the hero's cannon
 	/// at (0, 0, -20), the enemies at (-10, 4, 15) and (10, 4, 15). HUD buttons (pixels): fire
 	/// 400..470 x 10..80, fireball 320..390, triple 240..310, menu 420..470 x 260..310, restart
 	/// 360..410 x 260..310; pause menu: continue and restart 180..300 x 150..190, main menu

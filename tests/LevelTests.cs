@@ -302,11 +302,11 @@ public class LevelTests : GameTest
 	[Fact]
 	public void TheLastLevelGoesToTheMainMenu()
 	{
-		Settings.levelsPass = 3;
-		StartLevel(3);
+		Settings.levelsPass = 12;
+		StartLevel(12);
 		KillEnemies();
 		Wait(7.1f);
-		Assert.Equal(3, Settings.levelsPass);
+		Assert.Equal(12, Settings.levelsPass);
 		Assert.Equal(new[] { "mainMenu" }, Host.loadedScenes);
 	}
 
