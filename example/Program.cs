@@ -46,10 +46,7 @@ public static class Program
 			case "tap":
 				fingers = points;
 				Frame(TouchPhase.Began);
-				Frame(TouchPhase.Ended);
-				fingers = new Vector2[0];
-				Frame(TouchPhase.Ended); // a lifted finger is gone on the next frame
-				break;
+				goto case "up";
 			case "down":
 				fingers = points;
 				Frame(TouchPhase.Began);

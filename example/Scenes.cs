@@ -6,12 +6,15 @@ using UnityEngine;
 
 public static class Scenes
 {
+	/// <summary>The tiles of the level select, each opening its scene Level1..Level12.</summary>
+	const int LevelCount = 12;
+
 	public static void Register()
 	{
 		Host.RegisterScene("splash", Splash);
 		Host.RegisterScene("mainMenu", MainMenu);
 		Host.RegisterScene("levelSelect", LevelSelect);
-		for (int level = 1; level <= 12; level++) Host.RegisterScene("Level" + level, Level);
+		for (int level = 1; level <= LevelCount; level++) Host.RegisterScene("Level" + level, Level);
 		Host.RegisterScene("LevelComplete", LevelComplete);
 	}
 
@@ -46,7 +49,7 @@ public static class Scenes
 		((LevelSelectTapControl)control.GetComponent(typeof(LevelSelectTapControl))).loadingGUI = Loading();
 		MenuCamera(null);
 		GameObject holders = Make("allHolders", Vector3.zero, null, typeof(Animation), typeof(holderAnimationFunctions));
-		for (int level = 1; level <= 12; level++)
+		for (int level = 1; level <= LevelCount; level++)
 		{
 			GameObject tile = Button("holder" + level, "levelSelect_holder", 90 + (level - 1) % 6 * 60, 210 - (level - 1) / 6 * 70, 50, 50, holders.transform);
 			((LevelHolder)tile.AddComponent(typeof(LevelHolder))).curLevelIndex = level;

@@ -108,5 +108,14 @@ public abstract class GameTest
 		}
 	}
 
+	/// <summary>Plays the level to its end: both enemies hit, then the seven seconds of dance before
+	/// the next scene loads.</summary>
+	protected static void CompleteLevel(int level)
+	{
+		StartLevel(level);
+		KillEnemies();
+		Wait(7.1f);
+	}
+
 	protected static Vector3 CameraRig { get { return Find("CameraObject").transform.position; } }
 }

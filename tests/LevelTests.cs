@@ -287,15 +287,11 @@ public class LevelTests : GameTest
 	public void ProgressGrowsOnlyFromTheFurthestLevelAndIsCappedUnpaid()
 	{
 		Settings.levelsPass = 3;
-		StartLevel(2);
-		KillEnemies();
-		Wait(7.1f);
+		CompleteLevel(2);
 		Assert.Equal(3, Settings.levelsPass);
 		Settings.levelsPass = 2;
 		Settings.expressVersionLevelCount = 3;
-		StartLevel(2);
-		KillEnemies();
-		Wait(7.1f);
+		CompleteLevel(2);
 		Assert.Equal(3, Settings.levelsPass);
 	}
 
@@ -303,9 +299,7 @@ public class LevelTests : GameTest
 	public void TheLastLevelGoesToTheMainMenu()
 	{
 		Settings.levelsPass = 12;
-		StartLevel(12);
-		KillEnemies();
-		Wait(7.1f);
+		CompleteLevel(12);
 		Assert.Equal(12, Settings.levelsPass);
 		Assert.Equal(new[] { "mainMenu" }, Host.loadedScenes);
 	}
