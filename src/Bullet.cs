@@ -178,7 +178,14 @@ public class Bullet : MonoBehaviour
 	   {		
 		   AudioSource.PlayClipAtPoint(spikesExplosion,transform.position); 
 		   this.destroyBullet();
+		   // Already destroyed: the bounce limit below must not destroy it a second time.
+		   return;
 	   }
+	   
+	   // A live enemy destroys the ball itself (Enemy.OnCollisionEnter), so the bounce limit
+	   // below must not destroy it a second time.
+	   if(collision.gameObject.tag=="Enemy")
+	    return;
 	   	   
 	   // A fireball's destroyed-box hit still counts here, because bTeleporting is set only for
 	   // teleports and prizes.
@@ -186,8 +193,8 @@ public class Bullet : MonoBehaviour
 	    curHitCount++;
 	 
 	   // Settings.bulletBumpCount is the bounce limit; at 5, the fifth counted hit destroys the
-	   // ball.
-	   if(curHitCount>=Settings.bulletBumpCount)
+	   // ball. The BT_INITIAL ball has no limit.
+	   if(curBulletType != BULLET_TYPE.BT_INITIAL && curHitCount>=Settings.bulletBumpCount)
 	   {
 		    AudioSource.PlayClipAtPoint(selfExplosion,transform.position); 
 	        destroyBullet();
@@ -202,8 +209,8 @@ public class Bullet : MonoBehaviour
 		prevVelocity = rigidbody.velocity;
 		
 		// Once a fireball has gone inert, fireButtonRemoveDelay is no longer -1, so the lifetime
-		// check stops firing destroyBullet again.
-		if(Time.time> (creationTime + Settings.bulletLifeTime) && fireButtonRemoveDelay == -1)
+		// check stops firing destroyBullet again. The BT_INITIAL ball has no lifetime.
+		if(curBulletType != BULLET_TYPE.BT_INITIAL && Time.time> (creationTime + Settings.bulletLifeTime) && fireButtonRemoveDelay == -1)
 		 {
 		    AudioSource.PlayClipAtPoint(selfExplosion,transform.position); 
 	        destroyBullet();	         

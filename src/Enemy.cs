@@ -183,11 +183,10 @@ public class Enemy : MonoBehaviour {
 			tmpAnimationAudioSource.loop = false;
 			tmpAnimationAudioSource.Play();
 			
-			// sleepMoveNextPlayTime is not cleared, so a sleeping enemy that dies can still get
-			// sleep_forward/sleep_back once its animation matches idleAnimation.
 			headNextPlayTime = -1;
 			sleepNextPlayTime = -1;
 			sleepWakeNextPlayTime = -1;
+			sleepMoveNextPlayTime = -1;
 			
 			tmpAnimationObject.DoAnim("die");
 	

@@ -46,7 +46,7 @@ public class Prize : MonoBehaviour
 			this.removeDelayTime = -1;
 			this.destroyBlock();
 		}
-		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time))
+		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time) && (bool)this.explosionParticle)
 		{
 			this.stopParticleDelayTime = -1;
 			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));

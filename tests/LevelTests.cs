@@ -163,17 +163,35 @@ public class LevelTests : GameTest
 		Hit("Wall");
 		Assert.False(Bullet.isBulletFired());
 		Assert.Contains("selfExplosion", Host.sounds);
+		// The limit reached on spikes or on an enemy ends a triple ball once: the third still flies.
+		Tap(TripleX, ButtonY);
+		Frames(1);
+		GameObject[] balls = Host.SceneObjects().Where(g => g.name == "Bullet(Clone)").ToArray();
+		for (int i = 0; i < 4; i++) { Host.Collide(balls[0], Find("Wall")); Host.Collide(balls[1], Find("Wall")); }
+		int explosions = Count("Explosion(Clone)");
+		Host.Collide(balls[0], Find("Spikes"));
+		Host.Collide(balls[1], Find("Enemy1"));
+		Frames(1);
+		Assert.True(Bullet.isBulletFired());
+		Assert.Equal(explosions + 2, Count("Explosion(Clone)"));
 	}
 
 	[Fact]
 	public void LifetimeEndsTheBallAndAnInertFireballGoesTenSecondsLater()
 	{
 		StartLevel();
+		// A BT_INITIAL ball lying in the level has no lifetime and no bounce limit.
+		Bullet prefab = (Bullet)Get<TapController>("CameraObject").bulletObject.GetComponent(typeof(Bullet));
+		prefab.curBulletType = BULLET_TYPE.BT_INITIAL;
+		GameObject initial = (GameObject)UnityEngine.Object.Instantiate(prefab.gameObject, new Vector3(0, 4, -30), Quaternion.identity);
+		prefab.curBulletType = BULLET_TYPE.BT_TYPICAL;
+		for (int i = 0; i < 6; i++) Host.Collide(initial, Find("Wall"));
 		Fire();
 		Wait(4.8f);
 		Assert.True(Bullet.isBulletFired());
 		Wait(0.4f);
 		Assert.False(Bullet.isBulletFired());
+		Assert.Single(Host.sounds, "selfExplosion");
 		Tap(FireBallX, ButtonY);
 		Frames(1);
 		GameObject fireball = Bullet.lastBulletObject;
@@ -265,6 +283,14 @@ public class LevelTests : GameTest
 		Assert.Equal("dance_1leg", Look("Enemy2").GetCurAnim().name);
 		Wait(1.1f);
 		Assert.Null(Find("Prize_MUSIC"));
+		// A prize without fireworks is picked up all the same.
+		GameObject bare = new GameObject("Bare");
+		bare.tag = "prizes";
+		bare.AddComponent(typeof(BoxCollider));
+		((Prize)bare.AddComponent(typeof(Prize))).prizeType = PRIZE_TYPE.PT_3BALL;
+		Hit("Bare");
+		Wait(0.2f);
+		Assert.Equal(3, Settings.tripleBulletCount);
 	}
 
 	[Fact]
