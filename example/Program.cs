@@ -91,7 +91,7 @@ public static class Program
 		Console.WriteLine("  scene: " + string.Join(" + ", Host.loadedScenes));
 		IEnumerable<string> texts = scene.Where(g => g.guiText != null && g.guiText.enabled).Select(g => g.name + "=" + g.guiText.text)
 			.Concat(scene.Where(g => g.GetComponent(typeof(TextMesh)) != null && (g.renderer == null || g.renderer.enabled))
-				.Select(g => g.transform.parent != null ? g.transform.parent.name + "=" + ((TextMesh)g.GetComponent(typeof(TextMesh))).text : g.name + "=" + ((TextMesh)g.GetComponent(typeof(TextMesh))).text));
+				.Select(g => (g.transform.parent != null ? g.transform.parent.name : g.name) + "=" + ((TextMesh)g.GetComponent(typeof(TextMesh))).text));
 		Console.WriteLine("  texts: " + string.Join(", ", texts));
 		Console.WriteLine("  buttons: " + string.Join(", ", scene.Where(g => g.guiTexture != null && g.guiTexture.enabled).Select(g => g.name)));
 		GameObject cursor = GameObject.Find("Cursor");
