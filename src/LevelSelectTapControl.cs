@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Level-select screen: six pages of level holders slid by one animation, tap handling for levels,
@@ -63,7 +61,7 @@ public class LevelSelectTapControl : MonoBehaviour
 	/// </summary>
 	public virtual void OnPurchasedNotifiction(string prodID)
 	{
-		Debug.Log(RuntimeServices.op_Addition("LevelSelectTapControl; OnPurchasedNotifiction; prodID: ", prodID));
+		Debug.Log("LevelSelectTapControl; OnPurchasedNotifiction; prodID: " + prodID);
 		PlayerPrefs.SetInt(prodID.ToLower(), 1);
 	}
 
@@ -203,7 +201,7 @@ public class LevelSelectTapControl : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
-		Application.LoadLevel(RuntimeServices.op_Addition("Level", levelIndex));
+		Application.LoadLevel("Level" + levelIndex);
 	}
 
 	public virtual void Main()

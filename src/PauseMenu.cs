@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Pause menu shared through statics: showPauseMenu and hidPauseMenu may be called from anywhere
@@ -11,7 +9,7 @@ using UnityEngine;
 public class PauseMenu : MonoBehaviour
 {
 	[NonSerialized]
-	public static object savedTimeScale;
+	public static float savedTimeScale;
 
 	[NonSerialized]
 	public static bool isGamePaused;
@@ -159,9 +157,8 @@ public class PauseMenu : MonoBehaviour
 		((Behaviour)((Component)PauseMenu.restartButton).guiTexture).enabled = false;
 		((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textFiled).guiTexture).enabled = false;
 		((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textPause).guiTexture).enabled = false;
-		// Restores the saved scale; this expects showPauseMenu to have run first, since
-		// savedTimeScale holds a float only after that.
-		Time.timeScale = RuntimeServices.UnboxSingle(PauseMenu.savedTimeScale);
+		// Restores the scale that showPauseMenu saved.
+		Time.timeScale = PauseMenu.savedTimeScale;
 		AudioListener.pause = false;
 		PauseMenu.savedTimeScale = 0;
 	}

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Collectible prize: on pickup it plays effects, applies its reward by type, then removes itself.
 /// </summary>
@@ -101,17 +98,9 @@ public class Prize : MonoBehaviour
 				MainCameraController mainCameraController = (MainCameraController)gameObject.GetComponent(typeof(MainCameraController));
 				mainCameraController.isNeedMusicFade = true;
 				AudioSource.PlayClipAtPoint(this.enemyDance, this.transform.position);
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(Enemy.enemyArr);
-				while (enumerator.MoveNext())
+				foreach (Enemy enemy in Enemy.enemyArr)
 				{
-					object obj = enumerator.Current;
-					if (!(obj is Enemy))
-					{
-						obj = RuntimeServices.Coerce(obj, typeof(Enemy));
-					}
-					Enemy tmpValue = (Enemy)obj;
-					tmpValue.danceAnim();
-					UnityRuntimeServices.Update(enumerator, tmpValue);
+					enemy.danceAnim();
 				}
 			}
 		}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class SplashSreenTapControl : MonoBehaviour
@@ -15,9 +14,9 @@ public class SplashSreenTapControl : MonoBehaviour
 		ExternalFunctions.InitConfig();
 		Settings.playMenuBGMusic();
 		// Counts app launches in PlayerPrefs; a missing key reads as 0.
-		int @int = PlayerPrefs.GetInt("appLoadCount");
-		PlayerPrefs.SetInt("appLoadCount", @int + 1);
-		print(RuntimeServices.op_Addition("appLoadCount: ", @int));
+		int appLoadCount = PlayerPrefs.GetInt("appLoadCount");
+		PlayerPrefs.SetInt("appLoadCount", appLoadCount + 1);
+		print("appLoadCount: " + appLoadCount);
 		// The main menu is added on top of the splash scene, which keeps running underneath it.
 		Application.LoadLevelAdditive("mainMenu");
 	}

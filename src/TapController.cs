@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms;
 
 [System.Serializable]
 public class TapController : MonoBehaviour {

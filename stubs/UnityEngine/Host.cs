@@ -405,9 +405,3 @@ namespace UnityEngine
 
 	public enum iPhoneGeneration { Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen, iPhone4, iPodTouch4Gen, iPad2Gen }
 }
-
-namespace UnityEngine.SocialPlatforms
-{
-	/// <summary>The game's scripts import this namespace and use nothing from it.</summary>
-	public interface ISocialPlatform { }
-}
