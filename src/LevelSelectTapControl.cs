@@ -46,11 +46,11 @@ public class LevelSelectTapControl : MonoBehaviour
 		// here.
 		GameObject gameObject = GameObject.Find("mainMenu");
 		if (gameObject)
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		gameObject = GameObject.Find("Loading(Clone)");
 		print(gameObject);
 		if (gameObject)
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		this.leftButton = GameObject.Find("leftButton");
 		this.rightButton = GameObject.Find("rightButton");
 	}
@@ -99,7 +99,7 @@ public class LevelSelectTapControl : MonoBehaviour
 				{
 					Settings.levelsPass = 100;
 					Save.SaveGame();
-					Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
+					Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, 0), Quaternion.identity);
 					Application.LoadLevel("levelSelect");
 				}
 			}
@@ -143,9 +143,9 @@ public class LevelSelectTapControl : MonoBehaviour
 				RaycastHit raycastHit = default(RaycastHit);
 				if (Physics.Raycast(ray, out raycastHit))
 				{
-					if (((Component)raycastHit.collider).gameObject.tag == "levelSelect_holder")
+					if (raycastHit.collider.gameObject.tag == "levelSelect_holder")
 					{
-						LevelHolder levelHolder = (LevelHolder)((Component)raycastHit.collider).gameObject.GetComponent(typeof(LevelHolder));
+						LevelHolder levelHolder = (LevelHolder)raycastHit.collider.gameObject.GetComponent(typeof(LevelHolder));
 						if (!levelHolder.isLocked)
 						{
 							Settings.curLevel = levelHolder.curLevelIndex;
@@ -156,51 +156,51 @@ public class LevelSelectTapControl : MonoBehaviour
 							StartCoroutine(this.startLevel(levelHolder.curLevelIndex));
 						}
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "levelSelect_Right" && this.curPageIndex < this.pageCount - 1)
+					if (raycastHit.collider.gameObject.tag == "levelSelect_Right" && this.curPageIndex < this.pageCount - 1)
 					{
 						this.curPageIndex++;
 						AudioSource.PlayClipAtPoint(this.moveSound, this.transform.position);
-						this.allHolders.animation["levelSelect_Slide"].speed = (float)1;
+						this.allHolders.animation["levelSelect_Slide"].speed = 1;
 						// Each page covers 0.5 s of the slide clip; moving to page 2 starts at
 						// 0.51 s, just past page 1's stop point, so the clip plays forward to the
 						// next stop.
-						this.allHolders.animation["levelSelect_Slide"].time = (float)(this.curPageIndex - 1) * 0.5f + 0.01f;
+						this.allHolders.animation["levelSelect_Slide"].time = (this.curPageIndex - 1) * 0.5f + 0.01f;
 						this.allHolders.animation.Play("levelSelect_Slide");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "levelSelect_Left" && this.curPageIndex >= 1)
+					if (raycastHit.collider.gameObject.tag == "levelSelect_Left" && this.curPageIndex >= 1)
 					{
 						this.curPageIndex--;
 						AudioSource.PlayClipAtPoint(this.moveSound, this.transform.position);
-						this.allHolders.animation["levelSelect_Slide"].speed = (float)(-1);
+						this.allHolders.animation["levelSelect_Slide"].speed = -1;
 						// Playing backwards mirrors the forward case: moving to page 1 starts at
 						// 0.99 s and runs down toward 0.5 s.
-						this.allHolders.animation["levelSelect_Slide"].time = (float)(this.curPageIndex + 1) * 0.5f - 0.01f;
+						this.allHolders.animation["levelSelect_Slide"].time = (this.curPageIndex + 1) * 0.5f - 0.01f;
 						this.allHolders.animation.Play("levelSelect_Slide");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "levelSelect_Back")
+					if (raycastHit.collider.gameObject.tag == "levelSelect_Back")
 					{
-						Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
+						Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, 0), Quaternion.identity);
 						Application.LoadLevel("mainMenu");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "levelComplete_Upgrade")
+					if (raycastHit.collider.gameObject.tag == "levelComplete_Upgrade")
 					{
 						ExternalFunctions.BuyItem(ExternalFunctions.getFullName("unlockGame"));
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "levelSelect_UnlockAllLevels")
+					if (raycastHit.collider.gameObject.tag == "levelSelect_UnlockAllLevels")
 					{
 						ExternalFunctions.BuyItem(ExternalFunctions.getFullName("unlockAllLevels"));
 					}
 				}
 			}
 		}
-		((Renderer)this.rightButton.gameObject.renderer).enabled = (this.curPageIndex < this.pageCount - 1);
-		((Renderer)this.leftButton.gameObject.renderer).enabled = (this.curPageIndex >= 1);
+		this.rightButton.renderer.enabled = (this.curPageIndex < this.pageCount - 1);
+		this.leftButton.renderer.enabled = (this.curPageIndex >= 1);
 	}
 
 	public virtual IEnumerator startLevel(int levelIndex)
 	{
 		yield return new WaitForSeconds(0.3f);
-		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
+		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, 0), Quaternion.identity);
 		Application.LoadLevel("Level" + levelIndex);
 	}
 

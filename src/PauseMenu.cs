@@ -40,27 +40,27 @@ public class PauseMenu : MonoBehaviour
 		// Reset here because the static flag survives scene loads.
 		isGamePaused = false;
 		GameObject gameObject = GameObject.Find("GUI_PauseMenu_Continue");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			PauseMenu.continueButton = gameObject.guiTexture;
 		}
 		gameObject = GameObject.Find("GUI_PauseMenu_MainMenu");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			PauseMenu.mainMenuButton = gameObject.guiTexture;
 		}
 		gameObject = GameObject.Find("GUI_PauseMenu_Restart");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			PauseMenu.restartButton = gameObject.guiTexture;
 		}
 		gameObject = GameObject.Find("GUI_PauseMenu_textFiled");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			PauseMenu.GUI_PauseMenu_textFiled = gameObject.guiTexture;
 		}
 		gameObject = GameObject.Find("GUI_PauseMenu_textPause");
-		if ((bool)gameObject)
+		if (gameObject)
 		{
 			PauseMenu.GUI_PauseMenu_textPause = gameObject.guiTexture;
 		}
@@ -81,19 +81,19 @@ public class PauseMenu : MonoBehaviour
 				AudioClip clip = (AudioClip)Resources.Load("Audio/GameField/click");
 				AudioSource.PlayClipAtPoint(clip, this.transform.position);
 				// The main-menu button is checked first and is available in both menu layouts.
-				if (((GUIElement)PauseMenu.mainMenuButton).HitTest((Vector3)touch.position))
+				if (PauseMenu.mainMenuButton.HitTest(touch.position))
 				{
 					StartCoroutine(this.mainMenuAction());
 				}
 				else if (Settings.bulletCount == 0 && Settings.fireBulletCount == 0 && Settings.tripleBulletCount == 0)
 				{
-					if (((GUIElement)PauseMenu.restartButton).HitTest((Vector3)touch.position))
+					if (PauseMenu.restartButton.HitTest(touch.position))
 					{
 						PauseMenu.hidPauseMenu();
 						StartCoroutine(Settings.processRestartLevel());
 					}
 				}
-				else if (((GUIElement)PauseMenu.continueButton).HitTest((Vector3)touch.position))
+				else if (PauseMenu.continueButton.HitTest(touch.position))
 				{
 					this.continueAction();
 				}
@@ -111,7 +111,7 @@ public class PauseMenu : MonoBehaviour
 		PauseMenu.hidPauseMenu();
 		yield return new WaitForSeconds(0.3f);
 		Settings.celanUpStaticObjects();
-		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
+		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, 0), Quaternion.identity);
 		Application.LoadLevel("mainMenu");
 	}
 
@@ -126,22 +126,22 @@ public class PauseMenu : MonoBehaviour
 		}
 		PauseMenu.isGamePaused = true;
 		GameObject gameObject = GameObject.Find("GUI_PauseMenu");
-		((Behaviour)gameObject.guiTexture).enabled = true;
+		gameObject.guiTexture.enabled = true;
 		print(PauseMenu.GUI_PauseMenu_textPause);
 		if (Settings.bulletCount == 0 && Settings.fireBulletCount == 0 && Settings.tripleBulletCount == 0)
 		{
-			((Behaviour)((Component)PauseMenu.restartButton).guiTexture).enabled = true;
-			((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textFiled).guiTexture).enabled = true;
+			PauseMenu.restartButton.guiTexture.enabled = true;
+			PauseMenu.GUI_PauseMenu_textFiled.guiTexture.enabled = true;
 		}
 		else
 		{
-			((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textPause).guiTexture).enabled = true;
-			((Behaviour)((Component)PauseMenu.continueButton).guiTexture).enabled = true;
+			PauseMenu.GUI_PauseMenu_textPause.guiTexture.enabled = true;
+			PauseMenu.continueButton.guiTexture.enabled = true;
 		}
-		((Behaviour)((Component)PauseMenu.mainMenuButton).guiTexture).enabled = true;
+		PauseMenu.mainMenuButton.guiTexture.enabled = true;
 		// Time scale is saved before freezing so hidPauseMenu can restore it.
 		PauseMenu.savedTimeScale = Time.timeScale;
-		Time.timeScale = (float)0;
+		Time.timeScale = 0;
 		AudioListener.pause = true;
 		print("menu");
 	}
@@ -151,12 +151,12 @@ public class PauseMenu : MonoBehaviour
 		ExternalFunctions.HideAds();
 		PauseMenu.isGamePaused = false;
 		GameObject gameObject = GameObject.Find("GUI_PauseMenu");
-		((Behaviour)gameObject.guiTexture).enabled = false;
-		((Behaviour)((Component)PauseMenu.continueButton).guiTexture).enabled = false;
-		((Behaviour)((Component)PauseMenu.mainMenuButton).guiTexture).enabled = false;
-		((Behaviour)((Component)PauseMenu.restartButton).guiTexture).enabled = false;
-		((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textFiled).guiTexture).enabled = false;
-		((Behaviour)((Component)PauseMenu.GUI_PauseMenu_textPause).guiTexture).enabled = false;
+		gameObject.guiTexture.enabled = false;
+		PauseMenu.continueButton.guiTexture.enabled = false;
+		PauseMenu.mainMenuButton.guiTexture.enabled = false;
+		PauseMenu.restartButton.guiTexture.enabled = false;
+		PauseMenu.GUI_PauseMenu_textFiled.guiTexture.enabled = false;
+		PauseMenu.GUI_PauseMenu_textPause.guiTexture.enabled = false;
 		// Restores the scale that showPauseMenu saved.
 		Time.timeScale = PauseMenu.savedTimeScale;
 		AudioListener.pause = false;

@@ -28,10 +28,10 @@ public class Prize : MonoBehaviour
 	public virtual void Awake()
 	{
 		this.enemyDance = (AudioClip)Resources.Load("Audio/Enemy/enemyDance");
-		Transform transform = ((Component)this).transform.Find("Fireworks");
-		if ((bool)transform)
+		Transform transform = this.transform.Find("Fireworks");
+		if (transform)
 		{
-			this.explosionParticle = ((Component)transform).gameObject;
+			this.explosionParticle = transform.gameObject;
 		}
 	}
 
@@ -43,7 +43,7 @@ public class Prize : MonoBehaviour
 			this.removeDelayTime = -1;
 			this.destroyBlock();
 		}
-		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time) && (bool)this.explosionParticle)
+		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time) && this.explosionParticle)
 		{
 			this.stopParticleDelayTime = -1;
 			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
@@ -53,17 +53,17 @@ public class Prize : MonoBehaviour
 
 	public virtual void destroyBlock()
 	{
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		Destroy(this.gameObject);
 	}
 
 	public virtual void performParize()
 	{
 		AudioClip clip = (AudioClip)Resources.Load("Audio/prizePickUp");
 		AudioSource.PlayClipAtPoint(clip, this.transform.position);
-		BoxCollider boxCollider = (BoxCollider)((Component)this).gameObject.GetComponent(typeof(BoxCollider));
+		BoxCollider boxCollider = (BoxCollider)this.gameObject.GetComponent(typeof(BoxCollider));
 		// Shrinking the collider to zero stops the prize from being picked up again while it
 		// finishes.
-		boxCollider.size = new Vector3((float)0, (float)0, (float)0);
+		boxCollider.size = new Vector3(0, 0, 0);
 		StartCoroutine(this.performParize_Coroutine());
 	}
 
@@ -73,15 +73,15 @@ public class Prize : MonoBehaviour
 		// This is an absolute time already passed, so emission stops on the next frame after it
 		// starts, giving a short burst.
 		this.stopParticleDelayTime = 0.1f;
-		if ((bool)this.explosionParticle)
+		if (this.explosionParticle)
 		{
 			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
 			particleEmitter.emit = true;
-			Transform transform = ((Component)this).transform.Find("prize");
-			((Renderer)((Component)transform).gameObject.renderer).enabled = false;
-			Transform transform2 = ((Component)this).transform.Find("prizeStars");
-			((Renderer)((Component)transform2).gameObject.renderer).enabled = false;
-			Transform transform3 = ((Component)this).transform.Find("Soap Bubbles");
+			Transform transform = this.transform.Find("prize");
+			transform.gameObject.renderer.enabled = false;
+			Transform transform2 = this.transform.Find("prizeStars");
+			transform2.gameObject.renderer.enabled = false;
+			Transform transform3 = this.transform.Find("Soap Bubbles");
 			// The prize object is destroyed 2 s after the fireworks start; without the fireworks
 			// child it stays.
 			this.removeDelayTime = Time.time + 2;

@@ -32,7 +32,7 @@ public class blinkedObject : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float num = Mathf.SmoothDamp(this.guiText.material.color.a, (float)this.alphaValue, ref this.alphaChangeVelocity, 0.1f);
+		float num = Mathf.SmoothDamp(this.guiText.material.color.a, this.alphaValue, ref this.alphaChangeVelocity, 0.1f);
 		Color color = this.guiText.material.color;
 		color.a = num;
 		this.guiText.material.color = color;

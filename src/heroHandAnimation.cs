@@ -28,12 +28,12 @@ public class heroHandAnimation : MonoBehaviour {
 		// Maps -15..57 linearly onto frames 29..1, so 21 gives frame 15; the cast truncates.
 		int frameId = (int)((rotationY-angleMin)*(frameMax-frameMin)/(angleMax-angleMin)+frameMin);
 		UVAnimation anim = packedSprite.GetCurAnim();		
-		UnityEngine.MonoBehaviour.print(anim);
+		print(anim);
 		
 		// Skips frames 0 and 1 and the last frame.
 		if((frameId>1) && (frameId < anim.GetFrameCount()-1)){
 			packedSprite.SetCurFrame(frameId);
 		}
-		UnityEngine.MonoBehaviour.print(frameId);
+		print(frameId);
 	}
 }

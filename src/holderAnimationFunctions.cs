@@ -8,7 +8,7 @@ public class holderAnimationFunctions : MonoBehaviour
 	/// </summary>
 	public virtual void stopAnimation()
 	{
-		this.animation["levelSelect_Slide"].speed = (float)0;
+		this.animation["levelSelect_Slide"].speed = 0;
 	}
 
 	public virtual void Update()

@@ -56,7 +56,7 @@ public class mainMenuTapControl : MonoBehaviour
 					Input.ResetInputAxes();
 					AudioClip clip = (AudioClip)Resources.Load("Audio/GameField/click");
 					AudioSource.PlayClipAtPoint(clip, this.transform.position);
-					if (((Component)raycastHit.collider).gameObject.tag == "mainMenu_Start")
+					if (raycastHit.collider.gameObject.tag == "mainMenu_Start")
 					{
 						// Controls lock so the start cannot be triggered twice during the delay.
 						StartCoroutine(this.startNewGame());
@@ -64,27 +64,27 @@ public class mainMenuTapControl : MonoBehaviour
 					}
 					// These icons are matched by object name, not tag, so renaming them in the
 					// scene breaks the link.
-					if (((UnityEngine.Object)((Component)raycastHit.collider).gameObject).name == "icon fly advanture")
+					if (raycastHit.collider.gameObject.name == "icon fly advanture")
 					{
 						Application.OpenURL("http://store.example/app/other-game-one?id=APP_ID_1");
 					}
-					if (((UnityEngine.Object)((Component)raycastHit.collider).gameObject).name == "icon fly survival")
+					if (raycastHit.collider.gameObject.name == "icon fly survival")
 					{
 						Application.OpenURL("http://store.example/app/other-game-two?id=APP_ID_2");
 					}
-					if (((UnityEngine.Object)((Component)raycastHit.collider).gameObject).name == "icon attention")
+					if (raycastHit.collider.gameObject.name == "icon attention")
 					{
 						Application.OpenURL("http://store.example/app/other-game-three?id=APP_ID_3");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "button_tweeter")
+					if (raycastHit.collider.gameObject.tag == "button_tweeter")
 					{
 						Application.OpenURL("http://social.example/game-account");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "button_facebook")
+					if (raycastHit.collider.gameObject.tag == "button_facebook")
 					{
 						Application.OpenURL("http://social.example/pages/game-page");
 					}
-					if (((Component)raycastHit.collider).gameObject.tag == "button_postFeedback")
+					if (raycastHit.collider.gameObject.tag == "button_postFeedback")
 					{
 						// The feedback link differs between the free and paid builds.
 						if (!GlobalSettingObject.GetGlobalSettingObject().isPaid)
@@ -104,7 +104,7 @@ public class mainMenuTapControl : MonoBehaviour
 	public virtual IEnumerator startNewGame()
 	{
 		yield return new WaitForSeconds(0.3f);
-		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, (float)0), Quaternion.identity);
+		Instantiate(this.loadingGUI, new Vector3(0.5f, 0.5f, 0), Quaternion.identity);
 		// Loaded additively; the level-select scene then destroys the main menu in its Awake.
 		Application.LoadLevelAdditive("levelSelect");
 	}

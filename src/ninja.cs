@@ -8,6 +8,6 @@ public class ninja : MonoBehaviour {
 	/// Uses the legacy Animation component, which this object must have.
 	/// </summary>
 	public virtual void PlayAnimationClip(string anim){		
-		((Component)this).animation.Play(anim);
+		this.animation.Play(anim);
 	}
 }
