@@ -44,13 +44,13 @@ public class LevelSelectTapControl : MonoBehaviour
 		this.moveSound = (AudioClip)Resources.Load("Audio/GameField/levelSelectMove");
 		// The main menu may still be loaded additively from the splash screen, so it is removed
 		// here.
-		GameObject gameObject = GameObject.Find("mainMenu");
-		if (gameObject)
-			Destroy(gameObject);
-		gameObject = GameObject.Find("Loading(Clone)");
-		print(gameObject);
-		if (gameObject)
-			Destroy(gameObject);
+		GameObject curObj = GameObject.Find("mainMenu");
+		if (curObj)
+			Destroy(curObj);
+		curObj = GameObject.Find("Loading(Clone)");
+		print(curObj);
+		if (curObj)
+			Destroy(curObj);
 		this.leftButton = GameObject.Find("leftButton");
 		this.rightButton = GameObject.Find("rightButton");
 	}
@@ -109,38 +109,34 @@ public class LevelSelectTapControl : MonoBehaviour
 			this.buttonUpgrade.active = false;
 			this.buttonUnlock.active = false;
 		}
-		bool flag = false;
-		int num = Input.touchCount;
-		Vector3 vector = default(Vector3);
+		bool isTouchEnded = false;
+		int touchCount = Input.touchCount;
+		Vector3 touchPosition = Vector3.zero;
 		// A mouse release counts as a single touch so the screen also works in the editor and on
 		// desktop.
 		if (Input.GetMouseButtonUp(0))
 		{
-			num = 1;
+			touchCount = 1;
 		}
-		if (num == 1)
+		if (touchCount == 1)
 		{
 			if (!Input.GetMouseButtonUp(0))
 			{
 				Touch touch = Input.GetTouch(0);
 				// Only the end of a touch acts, so a held finger fires once.
-				flag = touch.phase == TouchPhase.Ended;
-				float x = touch.position.x;
-				Vector2 position = touch.position;
-				vector = new Vector3(x, position.y);
+				isTouchEnded = touch.phase == TouchPhase.Ended;
+				touchPosition = new Vector3(touch.position.x, touch.position.y);
 			}
 			else
 			{
-				flag = true;
-				float x2 = Input.mousePosition.x;
-				Vector3 mousePosition = Input.mousePosition;
-				vector = new Vector3(x2, mousePosition.y);
+				isTouchEnded = true;
+				touchPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
 			}
-			if (flag)
+			if (isTouchEnded)
 			{
-				Ray ray = Camera.main.ScreenPointToRay(vector);
+				Ray ray = Camera.main.ScreenPointToRay(touchPosition);
 				Debug.DrawRay(ray.origin, ray.direction * 10, Color.green);
-				RaycastHit raycastHit = default(RaycastHit);
+				RaycastHit raycastHit;
 				if (Physics.Raycast(ray, out raycastHit))
 				{
 					if (raycastHit.collider.gameObject.tag == "levelSelect_holder")

@@ -26,25 +26,23 @@ public class MainCameraController : MonoBehaviour
 	{
 		int fadeDuration = 2;
 		float startTime = Time.time;
-		float endTime = startTime + fadeDuration;
 		float startVolume = this.audio.volume;
 		while (this.audio.volume > 0)
 		{
 			// With startVolume 0.8, after 1 s the volume is 0.8 - 0.4 = 0.4; it reaches zero at 2
 			// s.
-			float elapsedTime = (Time.time - startTime) / fadeDuration * startVolume;
-			this.audio.volume = startVolume - elapsedTime;
+			float fadedVolume = (Time.time - startTime) / fadeDuration * startVolume;
+			this.audio.volume = startVolume - fadedVolume;
 			yield return null;
 		}
 		yield return new WaitForSeconds(16);
 		startTime = Time.time;
-		endTime = startTime + fadeDuration;
 		// Loops until the volume climbs back to startVolume; a startVolume of 0 ends this at once.
 		while (this.audio.volume < startVolume)
 		{
-			float elapsedTime2 = (Time.time - startTime) / fadeDuration * startVolume;
-			print(elapsedTime2);
-			this.audio.volume = elapsedTime2;
+			float restoredVolume = (Time.time - startTime) / fadeDuration * startVolume;
+			print(restoredVolume);
+			this.audio.volume = restoredVolume;
 			yield return null;
 		}
 	}

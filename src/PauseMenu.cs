@@ -72,8 +72,8 @@ public class PauseMenu : MonoBehaviour
 		{
 			return;
 		}
-		int num = Input.touchCount;
-		if (num == 1)
+		int touchCount = Input.touchCount;
+		if (touchCount == 1)
 		{
 			Touch touch = Input.GetTouch(0);
 			if (touch.phase == TouchPhase.Ended)
@@ -125,8 +125,8 @@ public class PauseMenu : MonoBehaviour
 			ExternalFunctions.ShowAds(2);
 		}
 		PauseMenu.isGamePaused = true;
-		GameObject gameObject = GameObject.Find("GUI_PauseMenu");
-		gameObject.guiTexture.enabled = true;
+		GameObject pauseMenu = GameObject.Find("GUI_PauseMenu");
+		pauseMenu.guiTexture.enabled = true;
 		print(PauseMenu.GUI_PauseMenu_textPause);
 		if (Settings.bulletCount == 0 && Settings.fireBulletCount == 0 && Settings.tripleBulletCount == 0)
 		{
@@ -150,8 +150,8 @@ public class PauseMenu : MonoBehaviour
 	{
 		ExternalFunctions.HideAds();
 		PauseMenu.isGamePaused = false;
-		GameObject gameObject = GameObject.Find("GUI_PauseMenu");
-		gameObject.guiTexture.enabled = false;
+		GameObject pauseMenu = GameObject.Find("GUI_PauseMenu");
+		pauseMenu.guiTexture.enabled = false;
 		PauseMenu.continueButton.guiTexture.enabled = false;
 		PauseMenu.mainMenuButton.guiTexture.enabled = false;
 		PauseMenu.restartButton.guiTexture.enabled = false;

@@ -28,22 +28,22 @@ public class Prize : MonoBehaviour
 	public virtual void Awake()
 	{
 		this.enemyDance = (AudioClip)Resources.Load("Audio/Enemy/enemyDance");
-		Transform transform = this.transform.Find("Fireworks");
-		if (transform)
+		Transform fireworks = this.transform.Find("Fireworks");
+		if (fireworks)
 		{
-			this.explosionParticle = transform.gameObject;
+			this.explosionParticle = fireworks.gameObject;
 		}
 	}
 
 	public virtual void Update()
 	{
 		// Fires once Time.time passes the stored time, then disarms.
-		if (this.removeDelayTime != -1 && !(this.removeDelayTime >= Time.time))
+		if (this.removeDelayTime != -1 && this.removeDelayTime < Time.time)
 		{
 			this.removeDelayTime = -1;
 			this.destroyBlock();
 		}
-		if (this.stopParticleDelayTime != -1 && !(this.stopParticleDelayTime >= Time.time) && this.explosionParticle)
+		if (this.stopParticleDelayTime != -1 && this.stopParticleDelayTime < Time.time && this.explosionParticle)
 		{
 			this.stopParticleDelayTime = -1;
 			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
@@ -77,11 +77,10 @@ public class Prize : MonoBehaviour
 		{
 			ParticleEmitter particleEmitter = (ParticleEmitter)this.explosionParticle.GetComponent(typeof(ParticleEmitter));
 			particleEmitter.emit = true;
-			Transform transform = this.transform.Find("prize");
-			transform.gameObject.renderer.enabled = false;
-			Transform transform2 = this.transform.Find("prizeStars");
-			transform2.gameObject.renderer.enabled = false;
-			Transform transform3 = this.transform.Find("Soap Bubbles");
+			Transform prize = this.transform.Find("prize");
+			prize.gameObject.renderer.enabled = false;
+			Transform prizeStars = this.transform.Find("prizeStars");
+			prizeStars.gameObject.renderer.enabled = false;
 			// The prize object is destroyed 2 s after the fireworks start; without the fireworks
 			// child it stays.
 			this.removeDelayTime = Time.time + 2;
@@ -94,8 +93,8 @@ public class Prize : MonoBehaviour
 			if (!Settings.isMusicPlay)
 			{
 				Settings.isMusicPlay = true;
-				GameObject gameObject = GameObject.Find("Main Camera");
-				MainCameraController mainCameraController = (MainCameraController)gameObject.GetComponent(typeof(MainCameraController));
+				GameObject mainCamera = GameObject.Find("Main Camera");
+				MainCameraController mainCameraController = (MainCameraController)mainCamera.GetComponent(typeof(MainCameraController));
 				mainCameraController.isNeedMusicFade = true;
 				AudioSource.PlayClipAtPoint(this.enemyDance, this.transform.position);
 				foreach (Enemy enemy in Enemy.enemyArr)

@@ -32,15 +32,15 @@ public class blinkedObject : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float num = Mathf.SmoothDamp(this.guiText.material.color.a, this.alphaValue, ref this.alphaChangeVelocity, 0.1f);
+		float alpha = Mathf.SmoothDamp(this.guiText.material.color.a, this.alphaValue, ref this.alphaChangeVelocity, 0.1f);
 		Color color = this.guiText.material.color;
-		color.a = num;
+		color.a = alpha;
 		this.guiText.material.color = color;
-		if (!(this.guiText.material.color.a > 0.1f))
+		if (this.guiText.material.color.a <= 0.1f)
 		{
 			this.alphaValue = 1;
 		}
-		if (!(this.guiText.material.color.a < 0.9f))
+		if (this.guiText.material.color.a >= 0.9f)
 		{
 			this.alphaValue = 0;
 		}

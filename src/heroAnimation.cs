@@ -9,7 +9,7 @@ public class heroAnimation : MonoBehaviour {
 	private int angleMax=55;
 	private int frameMin=28;
 	private int frameMax=1;
-	private SuperSprite packedSprite;
+	private SuperSprite superSprite;
 	private bool isDancing;
 
 	private SuperSprite tmpAnimationObject;
@@ -82,7 +82,7 @@ public class heroAnimation : MonoBehaviour {
 		
 		// Both fields hold the same SuperSprite component.
 		tmpAnimationObject = (SuperSprite)GetComponent(typeof(SuperSprite));
-		packedSprite = (SuperSprite)GetComponent(typeof(SuperSprite));
+		superSprite = (SuperSprite)GetComponent(typeof(SuperSprite));
 		// cursorObj must be assigned before Awake or this throws.
 		curRotation = Quaternion.LookRotation(cursorObj.position-transform.position, Vector3.up);
     }
@@ -93,15 +93,15 @@ public class heroAnimation : MonoBehaviour {
 		// GetCurAnim may be null.
 		yield return new WaitForSeconds(0.1f);
 		
-		packedSprite.PlayAnim("move");
-        packedSprite.PauseAnim();
+		superSprite.PlayAnim("move");
+        superSprite.PauseAnim();
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
 		if(!isDancing){
 			int curframe = getHeroFrame();
-			SuperSpriteAnim anim = packedSprite.GetCurAnim();
+			SuperSpriteAnim anim = superSprite.GetCurAnim();
 			
 			if(anim!=null){		
 				// если одна анимация, то это будет нормально работать только на такой анимацоннйо структуре

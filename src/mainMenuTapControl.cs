@@ -20,35 +20,31 @@ public class mainMenuTapControl : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
-		int num = Input.touchCount;
-		Vector3 vector = default(Vector3);
+		bool isTouchEnded = false;
+		int touchCount = Input.touchCount;
+		Vector3 touchPosition = Vector3.zero;
 		if (Input.GetMouseButtonUp(0))
 		{
-			num = 1;
+			touchCount = 1;
 		}
-		if (num == 1)
+		if (touchCount == 1)
 		{
 			if (!Input.GetMouseButtonUp(0))
 			{
 				Touch touch = Input.GetTouch(0);
-				flag = touch.phase == TouchPhase.Ended;
-				float x = touch.position.x;
-				Vector2 position = touch.position;
-				vector = new Vector3(x, position.y);
+				isTouchEnded = touch.phase == TouchPhase.Ended;
+				touchPosition = new Vector3(touch.position.x, touch.position.y);
 			}
 			else
 			{
-				flag = true;
-				float x2 = Input.mousePosition.x;
-				Vector3 mousePosition = Input.mousePosition;
-				vector = new Vector3(x2, mousePosition.y);
+				isTouchEnded = true;
+				touchPosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
 			}
-			if (flag)
+			if (isTouchEnded)
 			{
-				Ray ray = Camera.main.ScreenPointToRay(vector);
+				Ray ray = Camera.main.ScreenPointToRay(touchPosition);
 				Debug.DrawRay(ray.origin, ray.direction * 10, Color.green);
-				RaycastHit raycastHit = default(RaycastHit);
+				RaycastHit raycastHit;
 				if (Physics.Raycast(ray, out raycastHit))
 				{
 					// Clears input so the same release is not handled again by other scripts this

@@ -7,10 +7,10 @@ public class test : MonoBehaviour {
 	public virtual IEnumerator Start () {
 		yield return new WaitForSeconds(0.1f);
 		
-        SuperSprite packedSprite = (SuperSprite)GetComponent(typeof(SuperSprite));
+        SuperSprite superSprite = (SuperSprite)GetComponent(typeof(SuperSprite));
         // Starts "move" and pauses it at once, freezing the sprite.
-        packedSprite.DoAnim("move");
-        packedSprite.PauseAnim();
+        superSprite.DoAnim("move");
+        superSprite.PauseAnim();
 	}
 	
 	// Update is called once per frame
