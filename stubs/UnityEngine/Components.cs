@@ -36,7 +36,7 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			foreach (Collider c in Host.SceneComponents<Collider>())
 				if (c.enabled && c.Intersect(ray, out float distance) && (hitInfo.collider == null || distance < hitInfo.distance))
-					hitInfo = new RaycastHit { collider = c, distance = distance, point = ray.GetPoint(distance) };
+					hitInfo = new RaycastHit { collider = c, distance = distance };
 			return hitInfo.collider != null;
 		}
 

@@ -225,7 +225,6 @@ namespace UnityEngine
 			{
 				foreach (GameObject g in objects.ToArray())
 					if (!g.Root.keptOnLoad) DestroyNow(g);
-				Application.loadedLevelName = name;
 				loadedScenes.Clear();
 			}
 			loadedScenes.Add(name);
@@ -309,8 +308,6 @@ namespace UnityEngine
 	{
 		/// <summary>The program's folder.</summary>
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-
-		public static string loadedLevelName { get; internal set; }
 
 		/// <summary>Loads at the end of the frame, against the scenes that the host registered.</summary>
 		public static void LoadLevel(string name) { Host.QueueLoad(name, false); }

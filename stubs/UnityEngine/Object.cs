@@ -70,7 +70,6 @@ namespace UnityEngine
 			set { isActive = value; if (value) Host.Awaken(this); }
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
 		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
